@@ -1,0 +1,63 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class First_Slices : MonoBehaviour {
+
+	public Texture[] slices;
+	public string[] keyLocalizationSlices;
+	
+	public RawImage imageSlice;
+	public Text textSlice;
+
+	protected int firstSlice = -1;
+
+	/// <summary>
+	/// Searched on every access, not cached.
+	/// </summary>
+	private SplashScene splashScn{
+		get{
+			return FindObjectOfType<SplashScene>();
+		}
+	}
+
+	// Use this for initialization
+	void Start () {
+		
+		if(slices.Length != keyLocalizationSlices.Length)
+		{
+			Debug.LogError("The number of slices doesnt match with the localization key array");
+		}
+		
+	}
+
+	
+	public void NextSlice () {
+		
+		// Index -1 means no panel shown yet, so the first tap chooses between the story and the
+		// game start.
+		if(firstSlice == -1){
+			
+			// only shown the first time.
+			if(GameData.instance.GetOpendedLevel() == 1)
+			{
+				imageSlice.texture = slices[0];
+				textSlice.text = SmartLocalization.LanguageManager.Instance.GetTextValue(keyLocalizationSlices[0]);
+				gameObject.SetActive(true);
+			}
+			else{
+				splashScn.TouchStartClick();
+			}
+			
+		}else if(slices.Length - 1 == firstSlice){
+			splashScn.TouchStartClick();
+		}else{
+			imageSlice.texture = slices[firstSlice+1];
+			textSlice.text = SmartLocalization.LanguageManager.Instance.GetTextValue(keyLocalizationSlices[firstSlice+1]);
+		}
+		
+		// Runs on every branch, so after the last panel or the skip a further tap also calls
+		// TouchStartClick.
+		firstSlice++;
+		
+	}
+}
