@@ -46,17 +46,18 @@ public class First_Slices : MonoBehaviour {
 			}
 			else{
 				splashScn.TouchStartClick();
+				firstSlice = slices.Length - 1;
 			}
 			
-		}else if(slices.Length - 1 == firstSlice){
+		}else if(firstSlice >= slices.Length - 1){
 			splashScn.TouchStartClick();
 		}else{
 			imageSlice.texture = slices[firstSlice+1];
 			textSlice.text = SmartLocalization.LanguageManager.Instance.GetTextValue(keyLocalizationSlices[firstSlice+1]);
 		}
 		
-		// Runs on every branch, so after the last panel or the skip a further tap also calls
-		// TouchStartClick.
+		// Runs on every branch; past the last panel, where the skip also leads, a further tap also
+		// calls TouchStartClick.
 		firstSlice++;
 		
 	}

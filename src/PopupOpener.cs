@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PopupOpener : MonoBehaviour
+{
+	public GameObject popup;
+
+	public void OpenPopup()
+	{
+		popup.SetActive(true);
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class SplashScene : MonoBehaviour
+{
+	public string nextScene;
+
+	public void TouchStartClick()
+	{
+		SceneManager.LoadScene(nextScene);
+	}
+}
