@@ -7,6 +7,7 @@ public class EnableByRewardAds : MonoBehaviour
 	
 	private void OnEnable()
 	{
+		AdsManager.OnCheckRewardedAd -= OnCheckRewardAds;
 		AdsManager.OnCheckRewardedAd += OnCheckRewardAds;
 		AdsManager.CheckRewardedAds();
 	}
