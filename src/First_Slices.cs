@@ -9,7 +9,7 @@ public class First_Slices : MonoBehaviour {
 	public RawImage imageSlice;
 	public Text textSlice;
 
-	protected int firstSlice = -1;
+	protected int currentSlice = -1;
 
 	/// <summary>
 	/// Searched on every access, not cached.
@@ -35,7 +35,7 @@ public class First_Slices : MonoBehaviour {
 		
 		// Index -1 means no panel shown yet, so the first tap chooses between the story and the
 		// game start.
-		if(firstSlice == -1){
+		if(currentSlice == -1){
 			
 			// only shown the first time.
 			if(GameData.instance.GetOpendedLevel() == 1)
@@ -46,19 +46,19 @@ public class First_Slices : MonoBehaviour {
 			}
 			else{
 				splashScn.TouchStartClick();
-				firstSlice = slices.Length - 1;
+				currentSlice = slices.Length - 1;
 			}
 			
-		}else if(firstSlice >= slices.Length - 1){
+		}else if(currentSlice >= slices.Length - 1){
 			splashScn.TouchStartClick();
 		}else{
-			imageSlice.texture = slices[firstSlice+1];
-			textSlice.text = SmartLocalization.LanguageManager.Instance.GetTextValue(keyLocalizationSlices[firstSlice+1]);
+			imageSlice.texture = slices[currentSlice+1];
+			textSlice.text = SmartLocalization.LanguageManager.Instance.GetTextValue(keyLocalizationSlices[currentSlice+1]);
 		}
 		
 		// Runs on every branch; past the last panel, where the skip also leads, a further tap also
 		// calls TouchStartClick.
-		firstSlice++;
+		currentSlice++;
 		
 	}
 }
